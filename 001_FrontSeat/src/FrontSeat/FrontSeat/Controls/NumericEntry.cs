@@ -1,0 +1,11 @@
+using Xamarin.Forms;
+
+namespace FrontSeat.Controls
+{
+    public class NumericEntry : Entry
+    {
+        public NumericEntry()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace FrontSeat.Helper
+{
+    public enum MessageContracts
+    {
+        SongNumber,
+        MenuSelection,
+        BackPage
+    }
+}

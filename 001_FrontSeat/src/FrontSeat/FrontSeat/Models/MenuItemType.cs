@@ -1,0 +1,8 @@
+namespace FrontSeat.Models
+{
+    public enum MenuItemType
+    {
+        Browse,
+        About,
+    }
+}

@@ -1,0 +1,15 @@
+namespace FrontSeat.Models
+{
+    public enum Provinces
+    {
+        NorthWest,
+        Gauteng,
+        Mpumalanga,
+        FreeState,
+        WesternCape,
+        NothernCape,
+        Limpopo,
+        KwaZuluNatal,
+        EasternCape
+    }
+}

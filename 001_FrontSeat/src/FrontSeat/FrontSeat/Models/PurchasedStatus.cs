@@ -1,0 +1,14 @@
+namespace FrontSeat.Models
+{
+    public enum PurchasedStatus
+    {
+        Purchased,
+        Cancelled,
+        Failed,
+        FreeTrial,
+        Refunded,
+        Pending,
+        NotPurchased,
+        Unknown
+    }
+}

@@ -1,0 +1,9 @@
+namespace FrontSeat.Services
+{
+    public interface IAdInterstitial
+    {
+        System.Threading.Tasks.Task Load(string AdId);
+        bool IsLoaded();
+        System.Threading.Tasks.Task ShowAd();
+    }
+}

@@ -1,0 +1,8 @@
+namespace FrontSeat.Services
+{
+    public interface IAppState
+    {
+        void Rate();
+        void Close();
+    }
+}

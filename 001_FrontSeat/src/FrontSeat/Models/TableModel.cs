@@ -1,0 +1,9 @@
+namespace FrontSeat.Models
+{
+    public class TableModel
+    {
+        public int People { get; set; }
+
+        public double Value { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using System.Threading.Tasks;
+
+namespace SelraDex.Admob
+{
+    public  interface IAdmob
+    {
+        Task<bool> OnStart(long AppUsageCount);
+        Task LoadInterstitial(string UdUnitId);
+        Task ShowIntersrtitial();
+    }
+}

@@ -1,0 +1,13 @@
+using Xamarin.Forms.Xaml;
+
+namespace SelraDex.Core.Shared.Themes
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class CommonTheme
+    {
+        public CommonTheme()
+        {
+            InitializeComponent();
+        }
+    }
+}

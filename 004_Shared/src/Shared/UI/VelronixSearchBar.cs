@@ -1,0 +1,11 @@
+using Xamarin.Forms;
+
+namespace SelraDex.Core.Shared.UI
+{
+    public class VelronixSearchBar : SearchBar
+    {
+        public VelronixSearchBar()
+        {
+        }
+    }
+}
