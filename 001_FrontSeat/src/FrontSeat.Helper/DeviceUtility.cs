@@ -1,5 +1,4 @@
 using FrontSeat.Services;
-using Plugin.Firebase.Analytics;
 using System;
 using System.Threading.Tasks;
 using Xamarin.Essentials;

@@ -3,13 +3,11 @@ using System.Collections.Generic;
 using FrontSeat.Models;
 using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.CommunityToolkit.UI.Views;
-using Xamarin.CommunityToolkit.UI.Views.Options;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using FrontSeat.Core;
 using FrontSeat.Core.Storage.Local;
 using FrontSeat.Helper;
-using FrontSeat.Core.Extensions;
 using Plugin.InAppBilling;
 
 namespace FrontSeat.Controls

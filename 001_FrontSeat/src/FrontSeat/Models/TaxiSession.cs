@@ -1,4 +1,3 @@
-using Plugin.Firebase.Common;
 using System;
 using System.Collections.Generic;
 

@@ -1,6 +1,5 @@
 using FrontSeat.Controls;
 using Xamarin.Forms;
-using Xamarin.Forms.Internals;
 
 namespace FrontSeat.Views.Home
 {
@@ -194,14 +193,7 @@ namespace FrontSeat.Views.Home
 
             CompletedList.Header = headerGrid;
 
-            var completedItemTemplate = new DataTemplate();
-            var templateLoader = new CompletedListTemplateLoader
-            {
-                parentValues = new object[] { completedItemTemplate, CompletedList, rootGrid, this },
-                root = this
-            };
-            ((IDataTemplate)completedItemTemplate).LoadTemplate = templateLoader.LoadDataTemplate;
-            CompletedList.ItemTemplate = completedItemTemplate;
+            CompletedList.ItemTemplate = CreateCompletedItemTemplate();
 
             rootGrid.Children.Add(CompletedList);
 

@@ -1,6 +1,5 @@
 using System;
 using Android.Gms.Ads.Initialization;
-using Java.Interop;
 using Java.Lang;
 
 namespace SelraDex.Admob.droid.Ads

@@ -7,7 +7,6 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using Xamarin.Forms;
-using Android.Gms.Ads.Nativead;
 using Android.Graphics;
 using Android.Util;
 using Xamarin.Forms.Platform.Android;

@@ -6,7 +6,7 @@ using SelraDex.Core.Shared.Themes;
 using FrontSeat.Helper;
 using SelraDex.Core;
 using FrontSeat.Core.IAP;
-using FrontSeat.Core.Models.UI;
+using FrontSeat.Models;
 using SelraDex.Admob;
 
 namespace FrontSeat.Views.Home
@@ -46,11 +46,11 @@ namespace FrontSeat.Views.Home
         {
             if (e.Value)
             {
-                CrossCore.Current.SelectMode(AppColorMode.Dark);
+                CrossCore.Current.SelectMode(AppColorMode.DarkMode);
                 return;
             }
 
-            CrossCore.Current.SelectMode(AppColorMode.Light);
+            CrossCore.Current.SelectMode(AppColorMode.LightMode);
         }
 
         protected override void OnAppearing()
@@ -58,7 +58,7 @@ namespace FrontSeat.Views.Home
             base.OnAppearing();
             SetupAction = true;
 
-            if (CrossCore.Current.GetAppColorMode() == AppColorMode.Dark)
+            if (CrossCore.Current.GetAppColorMode() == AppColorMode.DarkMode)
             {
                 DarkmodeSwitch.IsToggled = true;
             }
@@ -99,7 +99,7 @@ namespace FrontSeat.Views.Home
         {
             var result = await Purchases.Purchase("removeallads");
 
-            if (result == Core.IError.ErrorTypes.Ok) {
+            if (result == PurchasedStatus.Purchased) {
                 AllAdsPanel.IsVisible = false;
                 AppSettings.AllAdsPurchased = true;
                 await DisplayAlert("Purchase Successful", "Thank you for purchasing. Enjoy the App without Ads.", "Ok");
@@ -156,7 +156,7 @@ namespace FrontSeat.Views.Home
         {
             var result = await Purchases.Purchase("removefullscreenads");
 
-            if (result == Core.IError.ErrorTypes.Ok)
+            if (result == PurchasedStatus.Purchased)
             {
                 FullscreenPanel.IsVisible = false;
                 AppSettings.FullScreenAdsPurchased = true;

@@ -3,13 +3,11 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using Android.Gms.Ads;
 using Android.Gms.Ads.Interstitial;
-using Android.Gms.Ads.Nativead;
 using Android.Graphics;
 using Android.Runtime;
 using Android.Util;
 using Android.Views;
 using Java.Lang;
-using Java.Net;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using Android.Gms.Ads;
-using Android.Gms.Ads.Appopen;
 using Android.Gms.Ads.Interstitial;
 using Android.Runtime;
 using Android.Util;

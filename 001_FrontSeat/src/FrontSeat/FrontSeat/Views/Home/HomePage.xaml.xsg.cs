@@ -1,11 +1,87 @@
 namespace FrontSeat.Views.Home
 {
     using Xamarin.Forms;
-    using Xamarin.Forms.Xaml.Diagnostics;
     using Xamarin.Forms.Xaml;
-    using Xamarin.Forms.Xaml.Internals;
 
     public partial class HomePage : global::Xamarin.Forms.ContentPage {
+        
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("XamlG", "1.0.0.0")]
+        private global::Xamarin.Forms.ContentPage HomepageName;
+        
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("XamlG", "1.0.0.0")]
+        private global::Xamarin.Forms.StackLayout TopViewPanel;
+        
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("XamlG", "1.0.0.0")]
+        private global::Xamarin.Forms.Label FullFareCurrencyLabel;
+        
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("XamlG", "1.0.0.0")]
+        private global::Xamarin.Forms.Label FullFareLabel;
+        
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("XamlG", "1.0.0.0")]
+        private global::Xamarin.Forms.StackLayout LocalPanelView;
+        
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("XamlG", "1.0.0.0")]
+        private global::Xamarin.Forms.Label LocalFareCurrencyLabel;
+        
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("XamlG", "1.0.0.0")]
+        private global::Xamarin.Forms.Label LocalFareLabel;
+        
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("XamlG", "1.0.0.0")]
+        private global::Xamarin.Forms.StackLayout DriverExpPanelView;
+        
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("XamlG", "1.0.0.0")]
+        private global::Xamarin.Forms.Label NotPaidLabel;
+        
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("XamlG", "1.0.0.0")]
+        private global::Xamarin.Forms.Label LabelDriversTotal;
+        
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("XamlG", "1.0.0.0")]
+        private global::Xamarin.Forms.Button CalculateBttn;
+        
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("XamlG", "1.0.0.0")]
+        private global::Xamarin.Forms.Button ExitBttn;
+        
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("XamlG", "1.0.0.0")]
+        private global::Xamarin.Forms.ListView CompletedList;
+        
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("XamlG", "1.0.0.0")]
+        private global::Xamarin.Forms.Label LocalHeaderLabel;
+        
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("XamlG", "1.0.0.0")]
+        private global::Xamarin.Forms.Frame FrameCalculation;
+        
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("XamlG", "1.0.0.0")]
+        private global::Xamarin.Forms.Button CloseFrameBttn;
+        
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("XamlG", "1.0.0.0")]
+        private global::FrontSeat.Controls.NumericEntry EntryAmount;
+        
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("XamlG", "1.0.0.0")]
+        private global::FrontSeat.Controls.NumericEntry EntryFullRiderCount;
+        
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("XamlG", "1.0.0.0")]
+        private global::Xamarin.Forms.Label LocalRiderLabelName;
+        
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("XamlG", "1.0.0.0")]
+        private global::FrontSeat.Controls.NumericEntry EntryLocalRiderCount;
+        
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("XamlG", "1.0.0.0")]
+        private global::Xamarin.Forms.Label ResultCurrencyLabel;
+        
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("XamlG", "1.0.0.0")]
+        private global::Xamarin.Forms.Label ResultingChange;
+        
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("XamlG", "1.0.0.0")]
+        private global::Xamarin.Forms.Button NextBtn;
+        
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("XamlG", "1.0.0.0")]
+        private global::Xamarin.Forms.Button GiveChangeBttn;
+        
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("XamlG", "1.0.0.0")]
+        private global::Xamarin.Forms.Button SaveBttn;
+        
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("XamlG", "1.0.0.0")]
+        private global::Xamarin.Forms.Label MessageLabel;
         
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("XamlG", "1.0.0.0")]
         private void __InitComponentRuntime() {
