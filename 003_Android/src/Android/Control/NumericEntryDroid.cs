@@ -3,6 +3,8 @@ using Android.Text;
 using Android.Text.Method;
 using FrontSeat.Droid.Control;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(FrontSeat.Controls.NumericEntry), typeof(NumericEntryDroid))]
+
 namespace FrontSeat.Droid.Control
 {
     // Android  Custom NumericEntry Renderer

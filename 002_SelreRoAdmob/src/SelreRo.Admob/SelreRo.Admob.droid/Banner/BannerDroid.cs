@@ -11,6 +11,8 @@ using Java.Lang;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(SelraDex.Admob.BannerAd), typeof(SelraDex.Admob.droid.Ads.Banner.BannerDroid))]
+
 namespace SelraDex.Admob.droid.Ads.Banner
 {
     public class BannerDroid : ViewRenderer<BannerAd, AdView>
