@@ -28,11 +28,11 @@ namespace FrontSeat.Controls
         {
             if (session.HasRouteInfo)
             {
-                AddInfoPanel.IsVisible = false;
+                AddInfoPanel.IsVisible = true;
             }
             else
             {
-                AddInfoPanel.IsVisible = true;
+                AddInfoPanel.IsVisible = false;
             }
         }
 

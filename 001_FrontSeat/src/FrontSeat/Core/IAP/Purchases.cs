@@ -32,6 +32,9 @@ namespace FrontSeat.Core.IAP
 
         public static void AddPendingTransaction(InAppBillingPurchase purchase)
         {
+            List<InAppBillingPurchase> pending = PendingTransactions;
+            pending.Add(purchase);
+            PendingTransactions = pending;
         }
         
         public static async void CheckAllPendingTransations()

@@ -56,6 +56,7 @@ namespace FrontSeat.Views.Home
 
         private async void HowAppWorksButton_Clicked(object sender, EventArgs e)
         {
+            await UserDiologs.Alert("How does the App work?", "Enter the full taxi price (and the local price), then tap Next. Tap Calculate for each payment to see the change to give. Tap Settle & Exit to keep the trip in History.", "Ok");
         }
 
         private async void download_Clicked(object sender, EventArgs e)
