@@ -348,7 +348,7 @@ namespace Xamarin.Forms
             {
                 return Enum.Parse(type, text, true);
             }
-            if (type == typeof(double) && Enum.TryParse(text, out NamedSize size))
+            if (type == typeof(double) && char.IsLetter(text[0]) && Enum.TryParse(text, out NamedSize size))
             {
                 return Device.GetNamedSize(size, (Type)null);
             }

@@ -86,8 +86,8 @@ namespace Xamarin.Forms.Xaml
         {
             var typeArguments = element.Attribute(XName.Get("TypeArguments", XNs))?.Value;
             var type = typeArguments == null
-                ? ResolveType(element.Name)
-                : ResolveType(XName.Get(element.Name.LocalName + "`1", element.Name.NamespaceName)).MakeGenericType(ResolveTypeName(typeArguments, element));
+                ? ResolveType(element.Name.NamespaceName, element.Name.LocalName)
+                : ResolveType(element.Name.NamespaceName, element.Name.LocalName + "`1").MakeGenericType(ResolveTypeName(typeArguments, element));
             if (type == typeof(DataTemplate) || type == typeof(ControlTemplate))
             {
                 var body = element.Elements().First();
@@ -158,7 +158,7 @@ namespace Xamarin.Forms.Xaml
             var type = target.GetType();
             if (local.Contains("."))
             {
-                var owner = ResolveType(XName.Get(local.Substring(0, local.IndexOf('.')), name.NamespaceName == "" ? FormsNs : name.NamespaceName));
+                var owner = ResolveType(name.NamespaceName == "" ? FormsNs : name.NamespaceName, local.Substring(0, local.IndexOf('.')));
                 Assign(target, BindableProperty.Find(owner, local.Substring(local.IndexOf('.') + 1)), null, text, context);
                 return;
             }
@@ -297,7 +297,7 @@ namespace Xamarin.Forms.Xaml
             foreach (var child in element.Elements())
             {
                 var current = clr.GetValue(target);
-                if (current is ResourceDictionary resources && !typeof(ResourceDictionary).IsAssignableFrom(ResolveType(child.Name)))
+                if (current is ResourceDictionary resources && !typeof(ResourceDictionary).IsAssignableFrom(ResolveType(child.Name.NamespaceName, child.Name.LocalName)))
                 {
                     scopes.Push(resources);
                     AddResource(resources, child);
@@ -357,30 +357,29 @@ namespace Xamarin.Forms.Xaml
         {
             var colon = text.IndexOf(':');
             var ns = colon < 0 ? context.GetDefaultNamespace() : context.GetNamespaceOfPrefix(text.Substring(0, colon));
-            return ResolveType(XName.Get(text.Substring(colon + 1), ns.NamespaceName));
+            return ResolveType(ns.NamespaceName, text.Substring(colon + 1));
         }
 
-        private Type ResolveType(XName name)
+        private Type ResolveType(string ns, string local)
         {
-            var ns = name.NamespaceName;
             var stubs = typeof(XamlLoader).Assembly;
             IEnumerable<Type> candidates;
             if (ns == FormsNs)
             {
-                candidates = new[] { "Xamarin.Forms.", "Xamarin.Forms.Shapes." }.Select(n => stubs.GetType(n + name.LocalName));
+                candidates = new[] { "Xamarin.Forms.", "Xamarin.Forms.Shapes." }.Select(n => stubs.GetType(n + local));
             }
             else if (ns == ToolkitNs)
             {
-                candidates = new[] { "Xamarin.CommunityToolkit.UI.Views.", "Xamarin.CommunityToolkit.Effects." }.Select(n => stubs.GetType(n + name.LocalName));
+                candidates = new[] { "Xamarin.CommunityToolkit.UI.Views.", "Xamarin.CommunityToolkit.Effects." }.Select(n => stubs.GetType(n + local));
             }
             else
             {
                 // clr-namespace:Name.Space;assembly=Assembly
                 var parts = ns.Substring("clr-namespace:".Length).Split(';');
                 var owner = parts.Length > 1 ? Assembly.Load(parts[1].Substring("assembly=".Length)) : assembly;
-                candidates = new[] { owner.GetType(parts[0] + "." + name.LocalName) };
+                candidates = new[] { owner.GetType(parts[0] + "." + local) };
             }
-            return candidates.FirstOrDefault(t => t != null) ?? throw new TypeLoadException("No type for " + name);
+            return candidates.FirstOrDefault(t => t != null) ?? throw new TypeLoadException("No type for " + ns + ":" + local);
         }
 
         private static PropertyInfo Property(Type type, string name)
