@@ -34,7 +34,7 @@ namespace FrontSeat.Tests
             Assert.Equal(2, Device.AppSessionCount);
             Assert.DoesNotContain(Dialogs, d => d.IsOpen);
 
-            Preferences.FilePath += ".fresh";
+            System.IO.File.Delete(Preferences.FilePath);
             Start(keepAds: false);
             Answer("Use of Ads", "Remove Ads Now");
             Assert.IsType<SettingsView>(Top);
