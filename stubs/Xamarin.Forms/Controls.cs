@@ -61,7 +61,7 @@ namespace Xamarin.Forms
     public class Entry : View
     {
         public static readonly BindableProperty TextProperty = BindableProperty.Create(nameof(Text), typeof(string), typeof(Entry), null,
-            propertyChanged: (b, o, n) => ((Entry)b).TextChanged?.Invoke(b, new TextChangedEventArgs((string)o, (string)n)));
+            propertyChanged: (b, o, n) => ((Entry)b).TextChanged?.Invoke(b, new TextChangedEventArgs((string)n)));
         public static readonly BindableProperty TextColorProperty = BindableProperty.Create(nameof(TextColor), typeof(Color), typeof(Entry), null);
         public static readonly BindableProperty PlaceholderColorProperty = BindableProperty.Create(nameof(PlaceholderColor), typeof(Color), typeof(Entry), null);
 
@@ -201,16 +201,11 @@ namespace Xamarin.Forms
                     return;
                 }
                 selectedItem = value;
-                ItemSelected?.Invoke(this, new SelectedItemChangedEventArgs(value, IndexOf(value)));
+                ItemSelected?.Invoke(this, new SelectedItemChangedEventArgs(value));
             }
         }
 
         internal override IEnumerable<Element> ChildElements() => new[] { header as Element }.Concat(cells);
-
-        private int IndexOf(object item)
-        {
-            return itemsSource == null || item == null ? -1 : itemsSource.Cast<object>().ToList().IndexOf(item);
-        }
 
         private void MakeCells()
         {
@@ -238,13 +233,11 @@ namespace Xamarin.Forms
 
     public class TextChangedEventArgs : EventArgs
     {
-        public TextChangedEventArgs(string oldTextValue, string newTextValue)
+        public TextChangedEventArgs(string newTextValue)
         {
-            OldTextValue = oldTextValue;
             NewTextValue = newTextValue;
         }
 
-        public string OldTextValue { get; }
         public string NewTextValue { get; }
     }
 
@@ -270,14 +263,12 @@ namespace Xamarin.Forms
 
     public class SelectedItemChangedEventArgs : EventArgs
     {
-        public SelectedItemChangedEventArgs(object selectedItem, int selectedItemIndex)
+        public SelectedItemChangedEventArgs(object selectedItem)
         {
             SelectedItem = selectedItem;
-            SelectedItemIndex = selectedItemIndex;
         }
 
         public object SelectedItem { get; }
-        public int SelectedItemIndex { get; }
     }
 }
 

@@ -27,18 +27,12 @@ namespace Xamarin.Forms
         {
         }
 
-        protected virtual void OnDisappearing()
-        {
-        }
-
         protected virtual bool OnBackButtonPressed()
         {
             return false;
         }
 
         internal void SendAppearing() => OnAppearing();
-
-        internal void SendDisappearing() => OnDisappearing();
     }
 
     public class TemplatedPage : Page
@@ -362,7 +356,6 @@ namespace Xamarin.Forms
             {
                 return;
             }
-            top?.SendDisappearing();
             top = page;
             Application.Shown?.Invoke(page);
             page?.SendAppearing();

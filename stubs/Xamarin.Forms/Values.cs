@@ -26,11 +26,6 @@ namespace Xamarin.Forms
         public static readonly Color DimGray = FromHex("#696969");
         public static readonly Color Orange = FromHex("#FFA500");
 
-        public double A => ((argb >> 24) & 0xFF) / 255.0;
-        public double R => ((argb >> 16) & 0xFF) / 255.0;
-        public double G => ((argb >> 8) & 0xFF) / 255.0;
-        public double B => (argb & 0xFF) / 255.0;
-
         // "#RGB", "#ARGB", "#RRGGBB" or "#AARRGGBB".
         public static Color FromHex(string hex)
         {

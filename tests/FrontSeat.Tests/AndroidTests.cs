@@ -1,5 +1,6 @@
 using System.Globalization;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Android.Gms.Ads;
 using Android.Graphics.Drawables;
 using Android.Text;
@@ -38,12 +39,14 @@ namespace FrontSeat.Tests
             Assert.Equal("ADMOB_ANDROID_FEEDBACK_UNIT_ID", Requested(Banner(Top)).AdUnitId);
 
             var before = Requested(home);
+            var loads = Regex.Matches(Log.ToString(), "Interstitial ad: Attempting to load").Count;
             activity.PerformPause();
             Assert.Equal(0, home.HeightRequest);
             activity.PerformResume();
             Assert.NotSame(before, Requested(home));
             Assert.NotNull(Requested(home).Request);
             Assert.Equal(50, home.HeightRequest);
+            Assert.Equal(loads + 1, Regex.Matches(Log.ToString(), "Interstitial ad: Attempting to load").Count);
 
             AppSettings.AllAdsPurchased = true;
             Start();
