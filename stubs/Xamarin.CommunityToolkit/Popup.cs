@@ -15,11 +15,7 @@ namespace Xamarin.CommunityToolkit.UI.Views
         public View Content
         {
             get => content;
-            set
-            {
-                content = value;
-                Adopt(value);
-            }
+            set => content = Adopt(value);
         }
 
         public Size Size { get; set; }

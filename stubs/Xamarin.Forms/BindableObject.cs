@@ -366,22 +366,17 @@ namespace Xamarin.Forms
             {
                 return GridLength.Parse(text);
             }
+            var lengths = text.Split(',').Select(part => GridLength.Parse(part.Trim()));
             if (type == typeof(RowDefinitionCollection))
             {
                 var rows = new RowDefinitionCollection();
-                foreach (var part in text.Split(','))
-                {
-                    rows.Add(new RowDefinition { Height = GridLength.Parse(part.Trim()) });
-                }
+                rows.AddRange(lengths.Select(length => new RowDefinition { Height = length }));
                 return rows;
             }
             if (type == typeof(ColumnDefinitionCollection))
             {
                 var columns = new ColumnDefinitionCollection();
-                foreach (var part in text.Split(','))
-                {
-                    columns.Add(new ColumnDefinition { Width = GridLength.Parse(part.Trim()) });
-                }
+                columns.AddRange(lengths.Select(length => new ColumnDefinition { Width = length }));
                 return columns;
             }
             if (type == typeof(ImageSource))

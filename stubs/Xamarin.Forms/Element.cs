@@ -54,12 +54,13 @@ namespace Xamarin.Forms
             }
         }
 
-        internal void Adopt(Element child)
+        internal T Adopt<T>(T child) where T : Element
         {
             if (child != null)
             {
                 child.Parent = this;
             }
+            return child;
         }
 
         internal object FindName(string name)
@@ -200,11 +201,7 @@ namespace Xamarin.Forms
         public View Content
         {
             get => content;
-            set
-            {
-                content = value;
-                Adopt(value);
-            }
+            set => content = Adopt(value);
         }
 
         internal override IEnumerable<Element> ChildElements() => new Element[] { content };
@@ -242,11 +239,7 @@ namespace Xamarin.Forms
         public View View
         {
             get => view;
-            set
-            {
-                view = value;
-                Adopt(value);
-            }
+            set => view = Adopt(value);
         }
 
         internal override IEnumerable<Element> ChildElements() => new Element[] { view };

@@ -48,8 +48,7 @@ namespace Xamarin.Forms
         // The template's tree stands in for the content, which its ContentPresenter shows.
         internal void ApplyTemplate()
         {
-            templateRoot = ControlTemplate?.CreateFor(this);
-            Adopt(templateRoot);
+            templateRoot = Adopt(ControlTemplate?.CreateFor(this));
             if (templateRoot != null)
             {
                 foreach (var presenter in templateRoot.Descendants().OfType<ContentPresenter>())
@@ -72,8 +71,7 @@ namespace Xamarin.Forms
             get => content;
             set
             {
-                content = value;
-                Adopt(value);
+                content = Adopt(value);
                 ApplyTemplate();
             }
         }
@@ -135,11 +133,7 @@ namespace Xamarin.Forms
         public Page MainPage
         {
             get => mainPage;
-            set
-            {
-                mainPage = value;
-                Adopt(value);
-            }
+            set => mainPage = Adopt(value);
         }
 
         internal override IEnumerable<Element> ChildElements() => new Element[] { mainPage };
@@ -277,8 +271,7 @@ namespace Xamarin.Forms
             {
                 if (page == null && ContentTemplate != null)
                 {
-                    page = (Page)ContentTemplate.CreateContent();
-                    Adopt(page);
+                    page = Adopt((Page)ContentTemplate.CreateContent());
                 }
                 return page;
             }
