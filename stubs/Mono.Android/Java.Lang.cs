@@ -4,9 +4,15 @@ using Android.Runtime;
 
 namespace Java.Lang
 {
-    public class Object
+    public class Object : IDisposable
     {
         public IntPtr Handle => IntPtr.Zero;
+
+        public void Dispose() => Dispose(true);
+
+        protected virtual void Dispose(bool disposing)
+        {
+        }
 
         // No handle ever points at a Java object here: there is no VM.
         public static T GetObject<T>(IntPtr handle, JniHandleOwnership transfer) where T : class => null;

@@ -1,5 +1,6 @@
 // Stand-in for Xamarin.Forms.Platform.Android: the activity that runs a Forms app, and renderers made for
-// the elements of each page or popup shown, from the [assembly: ExportRenderer] registrations.
+// the elements of each page or popup shown, from the [assembly: ExportRenderer] registrations, and disposed
+// when a page is popped.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -52,6 +53,7 @@ namespace Xamarin.Forms.Platform.Android
         {
             this.application = application;
             Application.Shown = element => Platform.CreateRenderers(element, this);
+            Application.Closed = Platform.DisposeRenderers;
             (application.MainPage as Shell)?.Show();
             application.SendStart();
         }
@@ -103,6 +105,14 @@ namespace Xamarin.Forms.Platform.Android
                         break;
                     }
                 }
+            }
+        }
+
+        internal static void DisposeRenderers(Element closed)
+        {
+            foreach (var element in new[] { closed }.Concat(closed.Descendants()).OfType<VisualElement>())
+            {
+                (GetRenderer(element) as IDisposable)?.Dispose();
             }
         }
     }

@@ -106,6 +106,9 @@ namespace Xamarin.Forms
         // Set by the platform: makes the renderers of a page or popup being shown.
         internal static Action<Element> Shown;
 
+        // Set by the platform: disposes the renderers of a page taken off the screen.
+        internal static Action<Element> Closed;
+
         public ResourceDictionary Resources
         {
             get
@@ -371,6 +374,7 @@ namespace Xamarin.Forms
             var page = stack[stack.Count - 1];
             stack.RemoveAt(stack.Count - 1);
             UpdateTop();
+            Application.Closed?.Invoke(page);
             return Task.FromResult(page);
         }
 

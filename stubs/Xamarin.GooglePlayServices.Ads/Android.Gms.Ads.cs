@@ -125,5 +125,7 @@ namespace Android.Gms.Ads
         }
 
         public void Pause() { }
+
+        public void Destroy() { }
     }
 }

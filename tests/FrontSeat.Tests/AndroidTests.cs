@@ -36,12 +36,15 @@ namespace FrontSeat.Tests
             SelectTab(1);
             Assert.Equal("ADMOB_ANDROID_TIMES_TABLE_UNIT_ID", Requested(Banner(Top)).AdUnitId);
             Shell.Current.GoToAsync("Feedback");
-            Assert.Equal("ADMOB_ANDROID_FEEDBACK_UNIT_ID", Requested(Banner(Top)).AdUnitId);
+            var feedback = Banner(Top);
+            Assert.Equal("ADMOB_ANDROID_FEEDBACK_UNIT_ID", Requested(feedback).AdUnitId);
+            Shell.Current.Navigation.PopModalAsync();
 
             var before = Requested(home);
             var loads = Regex.Matches(Log.ToString(), "Interstitial ad: Attempting to load").Count;
             activity.PerformPause();
             Assert.Equal(0, home.HeightRequest);
+            Assert.Equal(50, feedback.HeightRequest);
             activity.PerformResume();
             Assert.NotSame(before, Requested(home));
             Assert.NotNull(Requested(home).Request);

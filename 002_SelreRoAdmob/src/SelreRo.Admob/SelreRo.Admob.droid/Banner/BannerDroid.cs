@@ -55,6 +55,7 @@ namespace SelraDex.Admob.droid.Ads.Banner
             if (AdController.AllAdsRemoved == false)
             {
                 Log.Info("SelraDexAdmob", "Requesting banner Ad");
+                adview?.Destroy();
                 adview = CreateNativeAdControl();
                 SetNativeControl(adview);
                 Element.HeightRequest = adview.AdSize.Height;
@@ -170,8 +171,9 @@ namespace SelraDex.Admob.droid.Ads.Banner
                             }
                         }
                     }
-                    catch (System.Exception)
+                    catch (System.Exception ex)
                     {
+                        Log.Info("SelraDexAdmob", "Banner Ad not created, Message = " + ex.Message);
                     }
                 });
             }
@@ -183,6 +185,15 @@ namespace SelraDex.Admob.droid.Ads.Banner
             {
                 IsOnNewElement = true;
             }
+        }
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                Xamarin.Essentials.DeviceDisplay.MainDisplayInfoChanged -= DeviceDisplay_MainDisplayInfoChanged;
+                AdController.AppPauseStateChanged -= AdController_AppPauseStateChanged;
+            }
+            base.Dispose(disposing);
         }
     }
     public class BannerListener : AdListener
