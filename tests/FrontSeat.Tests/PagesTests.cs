@@ -154,6 +154,7 @@ namespace FrontSeat.Tests
             Get<TapGestureRecognizer>(page, "FollowInstagram").SendTapped(null);
             Assert.Equal(new[] { "https://www.facebook.com/exampleapp/", "https://twitter.com/exampleapp", "https://www.instagram.com/exampleapp/" },
                 Browser.Opened.Select(u => u.OriginalString));
+            Assert.Equal("fb://page/FACEBOOK_PAGE_ID", Launcher.Asked.Last(u => u.Scheme == "fb").OriginalString);
         }
     }
 }

@@ -40,6 +40,7 @@ namespace FrontSeat.Tests
             Assert.True(Get<Switch>(settings, "DarkmodeSwitch").IsToggled);
             Get<Switch>(settings, "DarkmodeSwitch").IsToggled = false;
             Assert.Equal(ModeColors.LightBackgroundColor, Application.Current.Resources["BackgroundColor"]);
+            Assert.Empty(Application.Current.Resources.MergedDictionaries.OfType<DarkTheme>());
 
             var fullScreen = Get<VelronixButton>(settings, "RemoveFullScreenAdsbttn");
             Assert.Equal("Full-screen\n Ads for R15.00 ZAR", fullScreen.Text);

@@ -1,3 +1,4 @@
+using System.Linq;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 
@@ -89,14 +90,14 @@ namespace SelraDex.Core.Shared.Themes
         }
         static void SelectTheme(string _themeName)
         {
-            if (Application.Current.Resources.MergedDictionaries.Contains(new DarkTheme()))
+            if (Application.Current.Resources.MergedDictionaries.OfType<DarkTheme>().Any())
             {
-                Application.Current.Resources.MergedDictionaries.Remove(new DarkTheme());
+                Application.Current.Resources.MergedDictionaries.Remove(Application.Current.Resources.MergedDictionaries.OfType<DarkTheme>().First());
             }
-            else if (Application.Current.Resources.MergedDictionaries.Contains(new LightTheme()))
+            else if (Application.Current.Resources.MergedDictionaries.OfType<LightTheme>().Any())
 
             {
-                Application.Current.Resources.MergedDictionaries.Remove(new LightTheme());
+                Application.Current.Resources.MergedDictionaries.Remove(Application.Current.Resources.MergedDictionaries.OfType<LightTheme>().First());
             }
 
             if (_themeName.Contains("Dark"))

@@ -32,7 +32,7 @@ namespace SelraDex.Core.Shared.Utility
 
         static async public void OpenFbPage(string FbUserId, string FbUserUrl)
         {
-            Uri uri = new Uri("fb://page" + FbUserId);
+            Uri uri = new Uri("fb://page/" + FbUserId);
             await OpenApp(uri, FbUserUrl);
         }
 
