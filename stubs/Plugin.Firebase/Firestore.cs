@@ -47,7 +47,7 @@ namespace Plugin.Firebase.Firestore
         }
     }
 
-    internal class Query(FirebaseFirestoreImplementation database, string collection, Func<Dictionary<string, object>, bool> filter) : IQuery
+    internal class Query(FirebaseFirestoreImplementation database, string collection, Func<Dictionary<string, object>, bool> filter, int limit = int.MaxValue) : IQuery
     {
         protected FirebaseFirestoreImplementation Database => database;
         protected string Collection => collection;
@@ -56,13 +56,16 @@ namespace Plugin.Firebase.Firestore
         {
             var wanted = FieldMapper.ToField(value);
             return new Query(Database, Collection,
-                fields => filter(fields) && fields.TryGetValue(field, out var found) && FieldMapper.Compare(found, wanted) > 0);
+                fields => filter(fields) && fields.TryGetValue(field, out var found) && FieldMapper.Compare(found, wanted) > 0, limit);
         }
+
+        public IQuery LimitedTo(int limit) => new Query(Database, Collection, filter, limit);
 
         public Task<IQuerySnapshot<T>> GetDocumentsAsync<T>(Source source = Source.Default)
         {
             var documents = Database.Documents(Collection).Values
                 .Where(filter)
+                .Take(limit)
                 .Select(fields => (IDocumentSnapshot<T>)new DocumentSnapshot<T>(FieldMapper.ToModel<T>(fields)))
                 .ToList();
             return Task.FromResult<IQuerySnapshot<T>>(new QuerySnapshot<T>(documents));

@@ -63,6 +63,7 @@ namespace Plugin.Firebase.Firestore
     public interface IQuery
     {
         IQuery WhereGreaterThan(string field, object value);
+        IQuery LimitedTo(int limit);
         Task<IQuerySnapshot<T>> GetDocumentsAsync<T>(Source source = Source.Default);
     }
 

@@ -1,6 +1,8 @@
-// Stand-in for Xamarin.CommunityToolkit (Popup, ShowPopupAsync, IconTintColorEffect): a popup is shown on
-// top until it is dismissed, and its task ends with the dismiss result.
+// Stand-in for Xamarin.CommunityToolkit (Popup, ShowPopupAsync, IconTintColorEffect, InvertedBoolConverter): a popup
+// is shown on top until it is dismissed, and its task ends with the dismiss result.
+using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Threading.Tasks;
 using Xamarin.CommunityToolkit.UI.Views;
 using Xamarin.Forms;
@@ -61,5 +63,13 @@ namespace Xamarin.CommunityToolkit.Effects
     public static class IconTintColorEffect
     {
         public static readonly BindableProperty TintColorProperty = BindableProperty.CreateAttached("TintColor", typeof(Color), typeof(IconTintColorEffect), null);
+    }
+}
+
+namespace Xamarin.CommunityToolkit.Converters
+{
+    public class InvertedBoolConverter : IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture) => !(bool)value;
     }
 }

@@ -212,10 +212,16 @@ namespace Xamarin.Forms
         }
     }
 
+    public interface IValueConverter
+    {
+        object Convert(object value, Type targetType, object parameter, CultureInfo culture);
+    }
+
     public abstract class BindingBase
     {
         public BindingMode Mode { get; set; }
         public string StringFormat { get; set; }
+        public IValueConverter Converter { get; set; }
     }
 
     public sealed class Binding : BindingBase
@@ -287,6 +293,10 @@ namespace Xamarin.Forms
             if (binding.Mode == BindingMode.OneWayToSource)
             {
                 return;
+            }
+            if (binding.Converter != null)
+            {
+                value = binding.Converter.Convert(value, property.ReturnType, null, CultureInfo.CurrentCulture);
             }
             if (binding.StringFormat != null && value != null)
             {

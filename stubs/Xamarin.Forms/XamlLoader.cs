@@ -216,6 +216,10 @@ namespace Xamarin.Forms.Xaml
                     {
                         binding.StringFormat = format;
                     }
+                    if (arguments.TryGetValue("Converter", out var converter))
+                    {
+                        binding.Converter = (IValueConverter)Activator.CreateInstance(ResolveTypeName(converter.Trim('{', '}'), context));
+                    }
                     if (kind == "TemplateBinding")
                     {
                         binding.Source = ControlTemplate.TemplatedParent;
@@ -370,7 +374,7 @@ namespace Xamarin.Forms.Xaml
             }
             else if (ns == ToolkitNs)
             {
-                candidates = new[] { "Xamarin.CommunityToolkit.UI.Views.", "Xamarin.CommunityToolkit.Effects." }.Select(n => stubs.GetType(n + local));
+                candidates = new[] { "Xamarin.CommunityToolkit.UI.Views.", "Xamarin.CommunityToolkit.Effects.", "Xamarin.CommunityToolkit.Converters." }.Select(n => stubs.GetType(n + local));
             }
             else
             {

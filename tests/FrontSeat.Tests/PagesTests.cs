@@ -129,6 +129,9 @@ namespace FrontSeat.Tests
             Assert.Equal("", comment.Text);
             Assert.False(suggestion.IsChecked);
 
+            DatabaseOperation.AddDocumentToCollectionAutoId("Feedback", new Feedback()).Wait();
+            Assert.Single(DatabaseOperation.GetBatchDocumentsServer("Feedback", 1, new Feedback()).Result);
+
             Get<Button>(page, "HowAppWorksButton").SendClicked();
             Assert.Contains("Settle & Exit", Dialogs.Last(d => d.Title == "How does the App work?").Message);
 

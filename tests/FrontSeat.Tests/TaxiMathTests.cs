@@ -25,6 +25,10 @@ namespace FrontSeat.Tests
             Assert.True(Shown("Full Fare not Entered"));
             EnterFares("20", "");
             Assert.True(Shown("Local Fare not Entered"));
+            Dialogs.Clear();
+            EnterFares("-", "15");
+            EnterFares("20", ".");
+            Assert.True(Shown("Full Fare not Entered") && Shown("Local Fare not Entered"));
             Assert.Same(init, Top);
 
             var page = EnterFares("20", "15");

@@ -105,7 +105,7 @@ namespace FrontSeat.Helper
 
         public static void RateAppStore()
         {
-            DependencyService.Get<IAppState>().Close();
+            DependencyService.Get<IAppState>().Rate();
         }
 
         public static async void OpenTwitter(string TwitterUserID, string TwitterUserUrl)

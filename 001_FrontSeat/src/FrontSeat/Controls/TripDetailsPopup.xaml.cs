@@ -28,11 +28,11 @@ namespace FrontSeat.Controls
         {
             if (session.HasRouteInfo)
             {
-                AddInfoPanel.IsVisible = true;
+                AddInfoPanel.IsVisible = false;
             }
             else
             {
-                AddInfoPanel.IsVisible = false;
+                AddInfoPanel.IsVisible = true;
             }
         }
 

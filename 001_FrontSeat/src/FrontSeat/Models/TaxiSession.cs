@@ -18,9 +18,9 @@ namespace FrontSeat.Models
             if (!isPropValid(RouteInfo.EndLocation) || !isPropValid(RouteInfo.EndProvince) ||
                 !isPropValid(RouteInfo.StartLocation) || !isPropValid(RouteInfo.StartProvince))
             {
-                return true;
+                return false;
             }
-            return false;
+            return true;
         }
 
         private bool isPropValid(string prop)

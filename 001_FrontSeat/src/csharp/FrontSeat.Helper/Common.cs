@@ -101,7 +101,7 @@ namespace FrontSeat.Helper
             {
                 if (Device.RuntimePlatform == Device.Android)
                 {
-                    return "ADMOB_ANDROID_HISTORY_UNIT_ID";
+                    return "ADMOB_ANDROID_ABOUT_UNIT_ID";
                 }
                 else if (Device.RuntimePlatform == Device.iOS)
                 {
@@ -121,7 +121,7 @@ namespace FrontSeat.Helper
                 }
                 else if (Device.RuntimePlatform == Device.iOS)
                 {
-                    return "ADMOB_IOS_CALCULATION_BANNER_UNIT_ID";
+                    return "ADMOB_IOS_INTERSTITIAL_UNIT_ID";
                 }
                 return "";
             }

@@ -76,10 +76,10 @@ namespace FrontSeat.Views.Home
         async void NextBttn_Clicked(object sender, EventArgs e)
         {
             if (EntryFullFare.Text != null)
-                if (EntryFullFare.Text.Length > 0)
+                if (EntryFullFare.Text.Length > 0 && double.TryParse(EntryFullFare.Text, out double fullFare))
                 {
 
-                    CurrentMath.FullFare = Convert.ToDouble(EntryFullFare.Text);
+                    CurrentMath.FullFare = fullFare;
                     CurrentMath.HasLocal = false;
                     CurrentMath.LocalFare = 0;
                     if (CurrentMath.FullFare < 0)
@@ -88,9 +88,9 @@ namespace FrontSeat.Views.Home
                     {
                         if (EntryLocalFare.Text != null)
                         {
-                            if (EntryLocalFare.Text.Length > 0)
+                            if (EntryLocalFare.Text.Length > 0 && double.TryParse(EntryLocalFare.Text, out double localFare))
                             {
-                                CurrentMath.LocalFare= Convert.ToDouble(EntryLocalFare.Text);
+                                CurrentMath.LocalFare= localFare;
                                 CurrentMath.HasLocal = true;
                                 if (CurrentMath.LocalFare < 0)
                                     CurrentMath.LocalFare = Math.Abs(CurrentMath.LocalFare);

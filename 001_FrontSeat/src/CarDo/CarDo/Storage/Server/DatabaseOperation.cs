@@ -28,6 +28,7 @@ namespace FrontSeat.Core.Storage.Server
             catch (Exception e)
             {
                 var error = e.Message;
+                throw;
             }
         }
 
@@ -53,7 +54,11 @@ namespace FrontSeat.Core.Storage.Server
                 // If Error Occurs just delete the document out
                 if (_id != "")
                 {
-                    await crossFirestore.GetDocument(CollectionName + "/" + _id).DeleteDocumentAsync();
+                    try
+                    {
+                        await crossFirestore.GetDocument(CollectionName + "/" + _id).DeleteDocumentAsync();
+                    }
+                    catch { }
                 }
                 return "";
             }
@@ -77,6 +82,7 @@ namespace FrontSeat.Core.Storage.Server
             catch (Exception e)
             {
                 var error = e.Message;
+                throw;
             }
         }
 
@@ -92,6 +98,7 @@ namespace FrontSeat.Core.Storage.Server
             catch (Exception e)
             {
                 var error = e.Message;
+                throw;
             }
         }
 
@@ -159,7 +166,7 @@ namespace FrontSeat.Core.Storage.Server
                 }
                 catch
                 {
-
+                    throw;
                 }
 
             }
@@ -187,7 +194,7 @@ namespace FrontSeat.Core.Storage.Server
             try
             {
 
-                var snaps = await crossFirestore.GetCollection(CollectionName).GetDocumentsAsync<T>(Source.Server);
+                var snaps = await crossFirestore.GetCollection(CollectionName).LimitedTo(limit).GetDocumentsAsync<T>(Source.Server);
                 return snaps.Documents.Select(data => { return data.Data; }).ToList();
             }
             catch (Exception e)
@@ -208,6 +215,7 @@ namespace FrontSeat.Core.Storage.Server
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
@@ -227,6 +235,7 @@ namespace FrontSeat.Core.Storage.Server
             }
             catch (Exception)
             {
+                throw;
             }
         }
 

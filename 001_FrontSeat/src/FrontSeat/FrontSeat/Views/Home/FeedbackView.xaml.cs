@@ -130,7 +130,7 @@ namespace FrontSeat.Views.Home
                try
                {
                     string id = await DatabaseOperation.AddDocumentToCollectionAutoId("Feedback", feedback);
-                    if (id != null || id != "")
+                    if (id != null && id != "")
                     {
                         UserDiologs.ToastNotification("Message Sent Successfully", TimeSpan.FromSeconds(3));
                         checkBoxcopy.IsChecked = false;
