@@ -7,11 +7,11 @@ namespace SelraDex.Admob
 {
     public class AdmobImplementation : IAdmob
     {
-        public async Task LoadInterstitial(string UdUnitId)
+        public async Task LoadInterstitial(string AdUnitId)
         {
-            AdController.AndroidInterstitialUnitId = UdUnitId;
+            AdController.AndroidInterstitialUnitId = AdUnitId;
 
-            await InterstitialDroid.Load(UdUnitId);
+            await InterstitialDroid.Load(AdUnitId);
         }
 
         public async Task<bool> OnStart(long AppUsageCount)
@@ -36,7 +36,7 @@ namespace SelraDex.Admob
             return false;
         }
 
-        public async Task ShowIntersrtitial()
+        public async Task ShowInterstitial()
         {
             await InterstitialDroid.ShowAd();
         }

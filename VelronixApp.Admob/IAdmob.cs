@@ -5,7 +5,7 @@ namespace SelraDex.Admob
     public  interface IAdmob
     {
         Task<bool> OnStart(long AppUsageCount);
-        Task LoadInterstitial(string UdUnitId);
-        Task ShowIntersrtitial();
+        Task LoadInterstitial(string AdUnitId);
+        Task ShowInterstitial();
     }
 }

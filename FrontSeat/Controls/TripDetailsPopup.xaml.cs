@@ -60,12 +60,12 @@ namespace FrontSeat.Controls
             //update the current session with the route info
             CurrentSession.RouteInfo = result;
             //push the update to the saved sessions in the app settings
-            List<TaxiSession> lppSessions = AppSettings.SavedTaxiSessions;
-            var i = lppSessions.FindIndex(x => x.SessionDate == CurrentSession.SessionDate);
+            List<TaxiSession> savedSessions = AppSettings.SavedTaxiSessions;
+            var i = savedSessions.FindIndex(x => x.SessionDate == CurrentSession.SessionDate);
             if (i != -1)
             {
-                lppSessions[i] = CurrentSession;
-                AppSettings.SavedTaxiSessions = lppSessions;
+                savedSessions[i] = CurrentSession;
+                AppSettings.SavedTaxiSessions = savedSessions;
 
             }
             CheckInfoStatus(CurrentSession);

@@ -34,15 +34,15 @@ namespace FrontSeat.Views.Home
         public HistoryView()
         {
             InitializeComponent();
-            GetHistotySessions();
+            GetHistorySessions();
             UpdateAds();
         }
         protected override void OnAppearing()
         {
-            GetHistotySessions();
+            GetHistorySessions();
             base.OnAppearing();
         }
-        void GetHistotySessions()
+        void GetHistorySessions()
         {
             UserDiologs.ShowLoading("loading...");
             var savedSessions = AppSettings.SavedTaxiSessions;
@@ -65,7 +65,7 @@ namespace FrontSeat.Views.Home
                 var session = e.SelectedItem as TaxiSession;
                 HistoryList.SelectedItem = null;
                 await Navigation.ShowPopupAsync(new TripDetailsPopup(session));
-                GetHistotySessions();
+                GetHistorySessions();
             }
         }
     }

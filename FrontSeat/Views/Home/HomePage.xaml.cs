@@ -315,11 +315,11 @@ namespace FrontSeat.Views.Home
                     {
                         route.LocalPrice = 0;
                     }
-                    Routes rr = await Navigation.ShowPopupAsync(new AddRouteInfoPopup());
-                    route.StartLocation = rr.StartLocation;
-                    route.StartProvince = rr.StartProvince;
-                    route.EndLocation = rr.EndLocation;
-                    route.EndProvince = rr.EndProvince;
+                    Routes routeInfo = await Navigation.ShowPopupAsync(new AddRouteInfoPopup());
+                    route.StartLocation = routeInfo.StartLocation;
+                    route.StartProvince = routeInfo.StartProvince;
+                    route.EndLocation = routeInfo.EndLocation;
+                    route.EndProvince = routeInfo.EndProvince;
                     taxiSession.RouteInfo = route;
                     //save the info as a list in the session
                     List<TaxiSession> taxiSessions = AppSettings.SavedTaxiSessions;
@@ -339,7 +339,7 @@ namespace FrontSeat.Views.Home
                 //Do an ad
                 if(ShowAdCount % 3 == 0)
                 {
-                   await CrossAdmob.Current.ShowIntersrtitial();
+                   await CrossAdmob.Current.ShowInterstitial();
                 }
                 ShowAdCount++;
                 CurrentMath.ResetCalculator();

@@ -54,7 +54,7 @@ namespace FrontSeat.Views.Home
 
 		void FillTable(double price)
 		{
-			var obj = new List<TableModel>();
+			var table = new List<TableModel>();
 			for (int i = 1; i < (17 + 6); i++)
 			{
 				var model = new TableModel
@@ -62,10 +62,10 @@ namespace FrontSeat.Views.Home
 					People = i,
 					Value = i * price
 				};
-				obj.Add(model);
+				table.Add(model);
 			}
 			TableList.ItemsSource = null;
-			TableList.ItemsSource = obj;
+			TableList.ItemsSource = table;
 		}
 	}
 }

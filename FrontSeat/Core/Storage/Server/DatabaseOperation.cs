@@ -204,7 +204,7 @@ namespace FrontSeat.Core.Storage.Server
             }
         }
 
-        public static async Task WriteIncreament<T>(string CollectionName, string documentId, string property, long value)
+        public static async Task WriteIncrement<T>(string CollectionName, string documentId, string property, long value)
         {
             IFirebaseFirestore crossFirestore = CrossFirebaseFirestore.Current;
 
@@ -219,7 +219,7 @@ namespace FrontSeat.Core.Storage.Server
             }
         }
 
-        public static async Task WriteIncreament(string CollectionName, string documentId, Dictionary<string, long> propValues)
+        public static async Task WriteIncrement(string CollectionName, string documentId, Dictionary<string, long> propValues)
         {
             IFirebaseFirestore crossFirestore = CrossFirebaseFirestore.Current;
 

@@ -95,8 +95,8 @@ namespace SelraDex.Admob.droid.Ads.Interstitial
 
         private static void MyAdLoadCallback_OnFailedLoad(object sender, EventArgs e)
         {
-            var ss = (e as MyEventArgs).TheLoadError;
-            Log.Info("SelraDexAdmob", "Interstitial ad failed to load: error = " + ss.Message);
+            var loadError = (e as MyEventArgs).TheLoadError;
+            Log.Info("SelraDexAdmob", "Interstitial ad failed to load: error = " + loadError.Message);
             Adloaded = false;
             if (triedTimer == false)
             {
@@ -170,8 +170,8 @@ namespace SelraDex.Admob.droid.Ads.Interstitial
             var zzzk = Java.Lang.Object.GetObject<Java.Lang.Object>(requestHandle, Android.Runtime.JniHandleOwnership.TransferLocalRef);
 
             var responseInfo = JNIEnv.FindClass("com/google/android/gms/internal/ads/zzakj");
-            var consctMeId = JNIEnv.GetMethodID(responseInfo, "<init>", "(Landroid/content/Context;Ljava/lang/String;)V");
-            var responseInfoObject = JNIEnv.NewObject(responseInfo, consctMeId, new JValue(context), new JValue(new Java.Lang.String(AdUnit)));
+            var constructorId = JNIEnv.GetMethodID(responseInfo, "<init>", "(Landroid/content/Context;Ljava/lang/String;)V");
+            var responseInfoObject = JNIEnv.NewObject(responseInfo, constructorId, new JValue(context), new JValue(new Java.Lang.String(AdUnit)));
             var loadMethod = JNIEnv.GetMethodID(responseInfo, "zza", "(Lcom/google/android/gms/internal/ads/zzzk;Lcom/google/android/gms/ads/AdLoadCallback;)V");
 
             JNIEnv.CallVoidMethod(responseInfoObject, loadMethod, new JValue(zzzk), new JValue(callback));
