@@ -20,17 +20,13 @@ namespace SelraDex.Admob
             {
                 if (AppUsageCount == 0 || AppUsageCount == 8)
                 {
-                    var result = await UserDialogs.Instance.ConfirmAsync("We use Ads on this App to generate funds, which supports & maintains this App.\nWe try our best to bring you Ads that are relevant to you.\n\nIf you do not want to see Ads, please navigate to Settings to purchase the Ad-free version.", "Use of Ads", "Remove Ads Now", "Keep Ads");
-                    
-                    return result;
+                    return await UserDialogs.Instance.ConfirmAsync("We use Ads on this App to generate funds, which supports & maintains this App.\nWe try our best to bring you Ads that are relevant to you.\n\nIf you do not want to see Ads, please navigate to Settings to purchase the Ad-free version.", "Use of Ads", "Remove Ads Now", "Keep Ads");
                 }
             }
 
             if (!AdController.AllAdsRemoved && AppUsageCount % 5 == 0 && AppUsageCount > 0)
             {
-                var result = await UserDialogs.Instance.ConfirmAsync("Take it from us, the App looks and feels much more great without Ads.You can easily remove Ads anytime.", "You can remove Ads", "Remove Ads Now", "Not Now");
-
-                return result;
+                return await UserDialogs.Instance.ConfirmAsync("Take it from us, the App looks and feels much more great without Ads.You can easily remove Ads anytime.", "You can remove Ads", "Remove Ads Now", "Not Now");
             }
 
             return false;

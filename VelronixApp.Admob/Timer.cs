@@ -17,7 +17,7 @@ namespace SelraDex.Admob
 
             timer.Elapsed += OnTimedEvent;
 
-            timer.Interval = (min) * 60 * 1000 + (sec) * 1000 + (millisec);
+            timer.Interval = min * 60 * 1000 + sec * 1000 + millisec;
 
             Running = false;
         }

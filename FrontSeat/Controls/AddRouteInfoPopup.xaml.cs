@@ -15,7 +15,6 @@ namespace FrontSeat.Controls
         public AddRouteInfoPopup()
         {
             InitializeComponent();
-            routeInformation = new Routes();
             this.StartProvincePicker.ItemsSource = Enum.GetNames(typeof(Provinces)).ToList();
             this.EndProvincePicker.ItemsSource = Enum.GetNames(typeof(Provinces)).ToList();
         }

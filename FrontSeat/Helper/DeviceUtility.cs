@@ -13,7 +13,6 @@ namespace FrontSeat.Helper
 
         static DeviceUtility()
         {
-            DeviceHeight = DeviceDisplay.MainDisplayInfo.Height;
             AppVersion = AppInfo.VersionString;
             DeviceHeight = DeviceDisplay.MainDisplayInfo.Height;
             Debug.Print("Device Height = " + DeviceHeight.ToString());

@@ -9,8 +9,7 @@ namespace FrontSeat.Helper
 
         public static async Task<string> PromptMessage(string title, string message, string placeholder, string Accept = "Send")
         {
-            string text = (await dialogs.PromptAsync(message, title, Accept, "Cancel", placeholder, InputType.Default)).Text;
-            return text;
+            return (await dialogs.PromptAsync(message, title, Accept, "Cancel", placeholder, InputType.Default)).Text;
         }
 
         public static Task Alert(string title, string message, string Ok = "Ok")
@@ -20,8 +19,7 @@ namespace FrontSeat.Helper
 
         public static async Task<string> ActionSheet(string title, string accept, string cancel, params string[] buttons)
         {
-            string text = await dialogs.ActionSheetAsync(title, accept, cancel, null, buttons);
-            return text;
+            return await dialogs.ActionSheetAsync(title, accept, cancel, null, buttons);
         }
 
         public static void ShowLoading(string title = "")

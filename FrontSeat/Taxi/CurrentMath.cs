@@ -25,8 +25,7 @@ namespace FrontSeat.Taxi
         public static double CalculateChange(double amount, double fullfee, int fullriders, double localfee,
             int localriders)
         {
-            var change = amount - ((fullfee * fullriders) + (localfee * localriders));
-            return change;
+            return amount - ((fullfee * fullriders) + (localfee * localriders));
         }
     }
 }

@@ -126,7 +126,7 @@ namespace FrontSeat.Views.Home
             {
                 feedback.AppName = "Front Seat";
                 feedback.AppVersion = SelraDex.Core.Shared.Utility.Device.AppVersion;
-                feedback.DeviceInfo = Xamarin.Essentials.DeviceInfo.Manufacturer + " " + Xamarin.Essentials.DeviceInfo.Model.ToString() + " " + Xamarin.Essentials.DeviceInfo.Platform.ToString();
+                feedback.DeviceInfo = Xamarin.Essentials.DeviceInfo.Manufacturer + " " + Xamarin.Essentials.DeviceInfo.Model + " " + Xamarin.Essentials.DeviceInfo.Platform.ToString();
                try
                {
                     string id = await DatabaseOperation.AddDocumentToCollectionAutoId("Feedback", feedback);
@@ -140,7 +140,7 @@ namespace FrontSeat.Views.Home
                     }
                     else
                     {
-                        await UserDiologs.Alert("Message not Sent", $" Please specify a message and select at least one message Type", "Ok");
+                        await UserDiologs.Alert("Message not Sent", " Please specify a message and select at least one message Type", "Ok");
                     }
                }
                catch

@@ -72,8 +72,8 @@ namespace FrontSeat.Views.Home
             InitializeComponent();
             UpdateAds();
             NavigationPage.SetHasBackButton(this, false);
-            FullFareLabel.Text = FrontSeat.Taxi.CurrentMath.FullFare.ToString();
-            LocalFareLabel.Text = FrontSeat.Taxi.CurrentMath.LocalFare.ToString();
+            FullFareLabel.Text = CurrentMath.FullFare.ToString();
+            LocalFareLabel.Text = CurrentMath.LocalFare.ToString();
             CurrentPayment = new Payment();
 
             ChangeColor = "Green";
@@ -81,7 +81,7 @@ namespace FrontSeat.Views.Home
             EntryAmount.Text = "";
             EntryFullRiderCount.Text = "";
             HideBottomframeViews();
-            if (FrontSeat.Taxi.CurrentMath.HasLocal)
+            if (CurrentMath.HasLocal)
             {
                 LocalVisible = true;
                 EntryLocalRiderCount.Text = "";
@@ -225,13 +225,12 @@ namespace FrontSeat.Views.Home
         }
         void AddPaid(Payment payment)
         {
-            Payment ppayment = payment;
             payment.HasLocalRiders = LocalVisible;
             if (payment.Change == 0)
             {
                 payment.Prosessed = true;
             }
-            PaidList.Add(ppayment);
+            PaidList.Add(payment);
             CompletedList.ItemsSource = null;
             CompletedList.ItemsSource = PaidList;
             double totalcalc = payment.FullRiders * CurrentMath.FullFare + payment.LocalRiders * CurrentMath.LocalFare;
@@ -242,7 +241,7 @@ namespace FrontSeat.Views.Home
                 //In this calc, only not paid with fullriders
                 try
                 {
-                    int notpaid = Convert.ToInt32(NotPaidLabel.Text) - ppayment.FullRiders;
+                    int notpaid = Convert.ToInt32(NotPaidLabel.Text) - payment.FullRiders;
                     if (notpaid >= 0)
                     {
                         NotPaidLabel.Text = notpaid.ToString();

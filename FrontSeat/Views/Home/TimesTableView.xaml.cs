@@ -55,7 +55,7 @@ namespace FrontSeat.Views.Home
 		void FillTable(double price)
 		{
 			var table = new List<TableModel>();
-			for (int i = 1; i < (17 + 6); i++)
+			for (int i = 1; i <= 22; i++)
 			{
 				var model = new TableModel
 				{

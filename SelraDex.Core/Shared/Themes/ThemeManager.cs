@@ -64,7 +64,7 @@ namespace SelraDex.Core.Shared.Themes
 
         public static bool IsDarkMode()
         {
-            return CurrentTheme.Contains("Dark") || SavedTheme.Contains("Dark") ? true : false;
+            return CurrentTheme.Contains("Dark") || SavedTheme.Contains("Dark");
         }
 
         private static void UpdateColors(AppColorMode colorMode)

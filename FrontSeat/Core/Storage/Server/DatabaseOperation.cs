@@ -23,7 +23,7 @@ namespace FrontSeat.Core.Storage.Server
                 var docu = crossFirestore.GetDocument(CollectionName + "/" + DocumentId);
                 var id = docu.Id;
                 await docu.SetDataAsync(model, null);
-                await UpdateDocument(CollectionName, id, "LatestTime", Plugin.Firebase.Firestore.FieldValue.ServerTimestamp());
+                await UpdateDocument(CollectionName, id, "LatestTime", FieldValue.ServerTimestamp());
             }
             catch (Exception e)
             {
@@ -43,8 +43,8 @@ namespace FrontSeat.Core.Storage.Server
             {
                 var docu = crossFirestore.GetCollection(CollectionName).CreateDocument();
                 _id = docu.Id;
-                await docu.SetDataAsync(model, Plugin.Firebase.Firestore.SetOptions.Merge());
-                await UpdateDocument(CollectionName, _id, "LatestTime", Plugin.Firebase.Firestore.FieldValue.ServerTimestamp());
+                await docu.SetDataAsync(model, SetOptions.Merge());
+                await UpdateDocument(CollectionName, _id, "LatestTime", FieldValue.ServerTimestamp());
                 return docu.Id;
             }
             catch (Exception e)
@@ -76,8 +76,8 @@ namespace FrontSeat.Core.Storage.Server
 
             try
             {
-                await crossFirestore.GetDocument(CollectionName + "/" + documentId).SetDataAsync(model, Plugin.Firebase.Firestore.SetOptions.Merge());
-                await UpdateDocument(CollectionName, documentId, "LatestTime", Plugin.Firebase.Firestore.FieldValue.ServerTimestamp());
+                await crossFirestore.GetDocument(CollectionName + "/" + documentId).SetDataAsync(model, SetOptions.Merge());
+                await UpdateDocument(CollectionName, documentId, "LatestTime", FieldValue.ServerTimestamp());
             }
             catch (Exception e)
             {
@@ -108,7 +108,7 @@ namespace FrontSeat.Core.Storage.Server
             try
             {
                 var snaps = await crossFirestore.GetCollection(CollectionName).GetDocumentsAsync<T>(Source.Cache);
-                return snaps.Documents.Select(data => { return data.Data; }).ToList();
+                return snaps.Documents.Select(data => data.Data).ToList();
             }
             catch (Exception e)
             {
@@ -124,7 +124,7 @@ namespace FrontSeat.Core.Storage.Server
             try
             {
                 var snaps = await crossFirestore.GetCollection(CollectionName).GetDocumentsAsync<T>(Source.Server);
-                return snaps.Documents.Select(data => { return data.Data; }).ToList();
+                return snaps.Documents.Select(data => data.Data).ToList();
             }
             catch (Exception e)
             {
@@ -152,30 +152,20 @@ namespace FrontSeat.Core.Storage.Server
 
         public static async Task<List<T>> GetDocumentsWithIdsServer<T>(string CollectionName, List<string> ids)
         {
-            var models = new List<T>();
             List<IDocumentSnapshot<T>> snapshots = new List<IDocumentSnapshot<T>>();
             IFirebaseFirestore crossFirestore = CrossFirebaseFirestore.Current;
-            FrontSeat.Helper.Debug.Print("Downloading snapshots " + DateTime.Now.ToString("H:m:s:fff"));
+            Debug.Print("Downloading snapshots " + DateTime.Now.ToString("H:m:s:fff"));
             foreach (var id in ids)
             {
-
-                try
-                {
-                    var snapshot = await Task.FromResult<IDocumentSnapshot<T>>(await crossFirestore.GetDocument(CollectionName + "/" + id).GetDocumentSnapshotAsync<T>(Source.Server));
-                    snapshots.Add(snapshot);
-                }
-                catch
-                {
-                    throw;
-                }
-
+                var snapshot = await crossFirestore.GetDocument(CollectionName + "/" + id).GetDocumentSnapshotAsync<T>(Source.Server);
+                snapshots.Add(snapshot);
             }
-            return await Task.FromResult<List<T>>(GetElements(snapshots));
+            return GetElements(snapshots);
         }
 
         private static List<T> GetElements<T>(List<IDocumentSnapshot<T>> docs)
         {
-            FrontSeat.Helper.Debug.Print("Converting snapshots to Users " + DateTime.Now.ToString("H:m:s:fff"));
+            Debug.Print("Converting snapshots to Users " + DateTime.Now.ToString("H:m:s:fff"));
             var list = new List<T>();
             foreach (var item in docs)
             {
@@ -195,7 +185,7 @@ namespace FrontSeat.Core.Storage.Server
             {
 
                 var snaps = await crossFirestore.GetCollection(CollectionName).LimitedTo(limit).GetDocumentsAsync<T>(Source.Server);
-                return snaps.Documents.Select(data => { return data.Data; }).ToList();
+                return snaps.Documents.Select(data => data.Data).ToList();
             }
             catch (Exception e)
             {
@@ -211,7 +201,7 @@ namespace FrontSeat.Core.Storage.Server
             try
             {
 
-                await crossFirestore.GetDocument(CollectionName + "/" + documentId).UpdateDataAsync((property, Plugin.Firebase.Firestore.FieldValue.IntegerIncrement(value)), ("LatestTime", Plugin.Firebase.Firestore.FieldValue.ServerTimestamp()));
+                await crossFirestore.GetDocument(CollectionName + "/" + documentId).UpdateDataAsync((property, FieldValue.IntegerIncrement(value)), ("LatestTime", FieldValue.ServerTimestamp()));
             }
             catch (Exception)
             {
@@ -228,9 +218,9 @@ namespace FrontSeat.Core.Storage.Server
                 Dictionary<object, object> dic = new Dictionary<object, object>();
                 foreach (var propKey in propValues.Keys)
                 {
-                    dic.Add(propKey, Plugin.Firebase.Firestore.FieldValue.IntegerIncrement(propValues[propKey]));
+                    dic.Add(propKey, FieldValue.IntegerIncrement(propValues[propKey]));
                 }
-                dic.Add("LatestTime", Plugin.Firebase.Firestore.FieldValue.ServerTimestamp());
+                dic.Add("LatestTime", FieldValue.ServerTimestamp());
                 await crossFirestore.GetDocument(CollectionName + "/" + documentId).UpdateDataAsync(dic);
             }
             catch (Exception)
@@ -250,7 +240,7 @@ namespace FrontSeat.Core.Storage.Server
             try
             {
                 var snaps = await crossFirestore.GetCollection(CollectionName).WhereGreaterThan("LatestTime", latestTime).GetDocumentsAsync<T>(Source.Server);
-                return snaps.Documents.Select(data => { return data.Data; }).ToList();
+                return snaps.Documents.Select(data => data.Data).ToList();
             }
             catch (Exception e)
             {

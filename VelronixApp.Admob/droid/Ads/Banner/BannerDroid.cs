@@ -64,8 +64,7 @@ namespace SelraDex.Admob.droid.Ads.Banner
         }
         private AdView CreateNativeAdControl()
         {
-            string AdId = "";
-            AdId = Element.AdUnitId;
+            string AdId = Element.AdUnitId;
             var Banner = new BannerListener();
             Banner.AdFailedLoad += BannerListener_AdFailedLoad;
             Banner.Adloaded += BannerListener_Adloaded;
