@@ -54,7 +54,7 @@ namespace SelraDex.Admob.droid.Ads.Banner
         {
             if (AdController.AllAdsRemoved == false)
             {
-                Log.Info("SelraDexAdmob", "Requesting banner Ad");
+                Log.Info(AdController.DebugLogTag, "Requesting banner Ad");
                 adview?.Destroy();
                 adview = CreateNativeAdControl();
                 SetNativeControl(adview);
@@ -104,14 +104,14 @@ namespace SelraDex.Admob.droid.Ads.Banner
 
         private void BannerListener_Adloaded(object sender, EventArgs e)
         {
-            Log.Info("SelraDexAdmob", "Banner Ad successfully loaded");
+            Log.Info(AdController.DebugLogTag, "Banner Ad successfully loaded");
         }
 
         private void BannerListener_AdFailedLoad(object sender, EventArgs e)
         {
             LoadAdError loadAdError = (LoadAdError)sender;
             var message = loadAdError.Message;
-            Log.Info("SelraDexAdmob", "Banner Ad failed load, Message = " + message);
+            Log.Info(AdController.DebugLogTag, "Banner Ad failed load, Message = " + message);
         }
         private void UnLoadAd()
         {
@@ -172,7 +172,7 @@ namespace SelraDex.Admob.droid.Ads.Banner
                     }
                     catch (System.Exception ex)
                     {
-                        Log.Info("SelraDexAdmob", "Banner Ad not created, Message = " + ex.Message);
+                        Log.Info(AdController.DebugLogTag, "Banner Ad not created, Message = " + ex.Message);
                     }
                 });
             }

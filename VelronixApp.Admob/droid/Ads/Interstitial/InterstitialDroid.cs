@@ -44,7 +44,7 @@ namespace SelraDex.Admob.droid.Ads.Interstitial
             {
                 Device.BeginInvokeOnMainThread(() =>
                 {
-                    Log.Info("SelraDexAdmob", "Interstitial ad: Attempting to load");
+                    Log.Info(AdController.DebugLogTag, "Interstitial ad: Attempting to load");
                     AdRequest adRequest = new AdRequest.Builder().Build();
                     MyAdLoadCallback.LoadInterstitial(Android.App.Application.Context, interstitialUnitId,
                         adRequest, new MyAdLoadCallback());
@@ -67,14 +67,14 @@ namespace SelraDex.Admob.droid.Ads.Interstitial
                 }
                 catch(System.Exception ee) 
                 {
-                    Log.Info("SelraDexAdmob", "Interstitial ad: error occured while showing");
-                    Log.Info("SelraDexAdmob", ee.Message);
+                    Log.Info(AdController.DebugLogTag, "Interstitial ad: error occured while showing");
+                    Log.Info(AdController.DebugLogTag, ee.Message);
                     displayTask.TrySetResult(true);
                 }
             }
             else
             {
-                Log.Info("SelraDexAdmob", "Interstitial ad not laoded/ is null");
+                Log.Info(AdController.DebugLogTag, "Interstitial ad not laoded/ is null");
                 displayTask.TrySetResult(true);
             }
             return Task.WhenAll(displayTask.Task);
@@ -88,7 +88,7 @@ namespace SelraDex.Admob.droid.Ads.Interstitial
 
         private static void MyAdLoadCallback_OnLoaded(object sender, EventArgs e)
         {
-            Log.Info("SelraDexAdmob", "Interstitial ad has been loaded");
+            Log.Info(AdController.DebugLogTag, "Interstitial ad has been loaded");
             interstitialAd = (e as MyEventArgs).interstitialAd;
             Adloaded = true;
         }
@@ -96,7 +96,7 @@ namespace SelraDex.Admob.droid.Ads.Interstitial
         private static void MyAdLoadCallback_OnFailedLoad(object sender, EventArgs e)
         {
             var loadError = (e as MyEventArgs).TheLoadError;
-            Log.Info("SelraDexAdmob", "Interstitial ad failed to load: error = " + loadError.Message);
+            Log.Info(AdController.DebugLogTag, "Interstitial ad failed to load: error = " + loadError.Message);
             Adloaded = false;
             if (triedTimer == false)
             {
@@ -106,12 +106,12 @@ namespace SelraDex.Admob.droid.Ads.Interstitial
         }
         private static void MyFullScreenContentCallbacks_fullScreenAdShowed(object sender, EventArgs e)
         {
-            Log.Info("SelraDexAdmob", "Interstitial ad is shown on screen");
+            Log.Info(AdController.DebugLogTag, "Interstitial ad is shown on screen");
         }
 
         private static void MyFullScreenContentCallbacks_fullScreenFailedToShow(object sender, EventArgs e)
         {
-            Log.Info("SelraDexAdmob", "Interstitial ad failed to show");
+            Log.Info(AdController.DebugLogTag, "Interstitial ad failed to show");
             Adloaded = false;
             if(displayTask != null)
             {
@@ -121,7 +121,7 @@ namespace SelraDex.Admob.droid.Ads.Interstitial
 
         private static void MyFullScreenContentCallbacks_fullScreenDissmissed(object sender, EventArgs e)
         {
-            Log.Info("SelraDexAdmob", "Interstitial ad dissmissed");
+            Log.Info(AdController.DebugLogTag, "Interstitial ad dissmissed");
             Adloaded = false;
             Load(AdController.AndroidInterstitialUnitId);
             if (displayTask != null)
