@@ -332,7 +332,7 @@ namespace FrontSeat.Views.Home
                     }
                     catch (Exception exe)
                     {
-                        var pp = exe.Message;
+                        var error = exe.Message;
                     }
                 }
                 //Do an ad
