@@ -198,35 +198,20 @@ namespace FrontSeat.Core.Storage.Server
         {
             IFirebaseFirestore crossFirestore = CrossFirebaseFirestore.Current;
 
-            try
-            {
-
-                await crossFirestore.GetDocument(CollectionName + "/" + documentId).UpdateDataAsync((property, FieldValue.IntegerIncrement(value)), ("LatestTime", FieldValue.ServerTimestamp()));
-            }
-            catch (Exception)
-            {
-                throw;
-            }
+            await crossFirestore.GetDocument(CollectionName + "/" + documentId).UpdateDataAsync((property, FieldValue.IntegerIncrement(value)), ("LatestTime", FieldValue.ServerTimestamp()));
         }
 
         public static async Task WriteIncrement(string CollectionName, string documentId, Dictionary<string, long> propValues)
         {
             IFirebaseFirestore crossFirestore = CrossFirebaseFirestore.Current;
 
-            try
+            Dictionary<object, object> dic = new Dictionary<object, object>();
+            foreach (var propKey in propValues.Keys)
             {
-                Dictionary<object, object> dic = new Dictionary<object, object>();
-                foreach (var propKey in propValues.Keys)
-                {
-                    dic.Add(propKey, FieldValue.IntegerIncrement(propValues[propKey]));
-                }
-                dic.Add("LatestTime", FieldValue.ServerTimestamp());
-                await crossFirestore.GetDocument(CollectionName + "/" + documentId).UpdateDataAsync(dic);
+                dic.Add(propKey, FieldValue.IntegerIncrement(propValues[propKey]));
             }
-            catch (Exception)
-            {
-                throw;
-            }
+            dic.Add("LatestTime", FieldValue.ServerTimestamp());
+            await crossFirestore.GetDocument(CollectionName + "/" + documentId).UpdateDataAsync(dic);
         }
 
         /// <summary>
