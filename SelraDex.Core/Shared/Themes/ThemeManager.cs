@@ -90,14 +90,14 @@ namespace SelraDex.Core.Shared.Themes
         }
         static void SelectTheme(string _themeName)
         {
-            if (Application.Current.Resources.MergedDictionaries.OfType<DarkTheme>().Any())
+            if (Application.Current.Resources.MergedDictionaries.OfType<DarkTheme>().FirstOrDefault() is DarkTheme dark)
             {
-                Application.Current.Resources.MergedDictionaries.Remove(Application.Current.Resources.MergedDictionaries.OfType<DarkTheme>().First());
+                Application.Current.Resources.MergedDictionaries.Remove(dark);
             }
-            else if (Application.Current.Resources.MergedDictionaries.OfType<LightTheme>().Any())
+            else if (Application.Current.Resources.MergedDictionaries.OfType<LightTheme>().FirstOrDefault() is LightTheme light)
 
             {
-                Application.Current.Resources.MergedDictionaries.Remove(Application.Current.Resources.MergedDictionaries.OfType<LightTheme>().First());
+                Application.Current.Resources.MergedDictionaries.Remove(light);
             }
 
             if (_themeName.Contains("Dark"))
